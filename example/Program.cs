@@ -53,18 +53,11 @@ public static class Program
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 2 && words[0] == "click" && GameObject.Find(words[1])?.transform.GetComponent<Button>() is Button button)
+            if (words.Length > 0 && int.TryParse(words[0], out var frames) && words.Skip(1).All(Enum.GetNames<KeyCode>().Contains))
             {
-                button.onClick.Invoke();
-                Run(1);
+                Run(frames, words.Skip(1).Select(Enum.Parse<KeyCode>).ToArray());
             }
-            else if (words.Length > 0 && int.TryParse(words[0], out var frames) && words.Skip(1).All(Enum.GetNames<KeyCode>().Contains))
-            {
-                Engine.keys.UnionWith(words.Skip(1).Select(Enum.Parse<KeyCode>));
-                Run(frames);
-                Engine.keys.Clear();
-            }
-            else
+            else if (!(words.Length == 2 && words[0] == "click" && Click(words[1])))
             {
                 Console.WriteLine($"can't read \"{line}\": type N [KEY ...] (keys W S A D Escape) or click NAME");
                 continue;
@@ -80,8 +73,22 @@ public static class Program
         }
     }
 
-    static void Run(int frames)
+    /// <summary>Clicks the button on the object of that name and runs a frame; false where there is none.</summary>
+    public static bool Click(string name)
     {
+        if (GameObject.Find(name)?.transform.GetComponent<Button>() is not Button button)
+        {
+            return false;
+        }
+        button.onClick.Invoke();
+        Run(1);
+        return true;
+    }
+
+    /// <summary>Runs the frames holding the keys down, or until the game quits.</summary>
+    public static void Run(int frames, params KeyCode[] keys)
+    {
+        Engine.keys.UnionWith(keys);
         var loaded = false;
         for (var i = 0; i < frames && !Engine.quit; i++)
         {
@@ -92,6 +99,7 @@ public static class Program
         {
             Engine.Frame();
         }
+        Engine.keys.Clear();
     }
 
     static void Show()

@@ -14,27 +14,12 @@ public class GameTests
         Program.Register();
         (Init.score_player, Init.score_AI, Engine.quit) = (player, ai, false);
         Engine.Load(scene);
-        Run(1);
-    }
-
-    static void Run(int frames, params KeyCode[] keys)
-    {
-        Engine.keys.Clear();
-        Engine.keys.UnionWith(keys);
-        for (var i = 0; i < frames; i++)
-        {
-            Engine.Frame();
-        }
-        Engine.keys.Clear();
+        Program.Run(1);
     }
 
     static Transform At(string name) => GameObject.Find(name).transform;
 
-    static void Click(string name)
-    {
-        At(name).GetComponent<Button>().onClick.Invoke();
-        Run(1);
-    }
+    static void Click(string name) => Assert.True(Program.Click(name));
 
     [Fact]
     public void MenuSetsTheScreenPlaysAndQuits()
@@ -54,18 +39,18 @@ public class GameTests
     {
         Load("PongScene");
         var paddle = At("PongLeft");
-        Run(60, KeyCode.W);
+        Program.Run(60, KeyCode.W);
         Assert.InRange(paddle.position.y + 1.5f, 27, 27.2f);
-        Run(100, KeyCode.S);
+        Program.Run(100, KeyCode.S);
         Assert.InRange(paddle.position.y - 1.5f, 12.8f, 13);
-        Run(10, KeyCode.A);
+        Program.Run(10, KeyCode.A);
         Assert.Equal(-8, paddle.position.x);
         Init.score_player = 21;
-        Run(10, KeyCode.A);
+        Program.Run(10, KeyCode.A);
         Assert.InRange(paddle.position.x - 0.25f, -9.2f, -9);
-        Run(50, KeyCode.D);
+        Program.Run(50, KeyCode.D);
         Assert.InRange(paddle.position.x + 0.25f, -1, -0.8f);
-        Run(1, KeyCode.Escape);
+        Program.Run(1, KeyCode.Escape);
         Assert.True(Engine.quit);
     }
 
@@ -75,23 +60,23 @@ public class GameTests
         Load("PongScene");
         var ball = At("Ball");
         ball.position = new Vector3(9.5f, 26, 0);
-        Run(1);
+        Program.Run(1);
         Assert.Equal((1, 0), (Init.score_player, Init.score_AI));
         Assert.True(Math.Abs(ball.position.x) < 0.25f && Math.Abs(ball.position.y - 20) < 0.25f);
         ball.position = new Vector3(-9.5f, 20, 0);
-        Run(1);
+        Program.Run(1);
         Assert.Equal((1, 1), (Init.score_player, Init.score_AI));
 
         // Put on the AI paddle, it enters it and turns back.
         ball.position = At("PongRight").position;
-        Run(1);
+        Program.Run(1);
         var before = ball.position.x - 8;
-        Run(1);
+        Program.Run(1);
         Assert.True(Math.Sign(ball.position.x - 8 - before) == -Math.Sign(before));
 
         for (var i = 0; i < 500; i++)
         {
-            Run(1);
+            Program.Run(1);
             Assert.InRange(ball.position.y, 12.5f, 27.5f);
         }
     }
@@ -103,16 +88,16 @@ public class GameTests
         var paddle = At("PongRight");
         var ball = At("Ball");
         ball.position = new Vector3(3, 25, 0);
-        Run(1);
+        Program.Run(1);
         Assert.Equal(20, paddle.position.y);
         ball.position = new Vector3(6, 25, 0);
-        Run(1);
+        Program.Run(1);
         Assert.Equal(20.2f, paddle.position.y, 3);
 
         Init.score_player = 21;
-        Run(1);
+        Program.Run(1);
         ball.position = new Vector3(5, 20, 0);
-        Run(1);
+        Program.Run(1);
         Assert.True(paddle.position.x < 8);
     }
 
@@ -123,10 +108,10 @@ public class GameTests
         var second = At("Ball(Clone)");
         second.position = new Vector3(6, 25, 0);
         At("Ball").position = new Vector3(-5, 20, 0);
-        Run(1);
+        Program.Run(1);
         Assert.Equal(20.2f, At("PongRight").position.y, 3);
         Init.score_player = 15;
-        Run(1);
+        Program.Run(1);
         Assert.Null(GameObject.Find("Ball(Clone)"));
     }
 
@@ -169,13 +154,13 @@ public class GameTests
     {
         Load("PongScene");
         var camera = At("MainCamera").GetComponent<Camera>();
-        Run(14);
+        Program.Run(14);
         Assert.Equal(Color.blue, camera.backgroundColor);
-        Run(2);
+        Program.Run(2);
         Assert.Equal(Color.black, camera.backgroundColor);
-        Run(24);
+        Program.Run(24);
         Assert.Equal(Color.black, camera.backgroundColor);
-        Run(2);
+        Program.Run(2);
         Assert.Equal(Color.cyan, camera.backgroundColor);
     }
 
@@ -196,7 +181,7 @@ public class GameTests
             // Each frame the AI scores and the ball is served again.
             (Init.score_player, Init.score_AI) = (player, ai);
             ball.position = new Vector3(-9.5f, 20, 0);
-            Run(1);
+            Program.Run(1);
             fastest = Math.Max(fastest, Math.Abs(ball.position.x) / Time.deltaTime);
         }
         Assert.InRange(fastest, cap * 0.9f, cap * 1.001f);
@@ -211,7 +196,7 @@ public class GameTests
         Load("PongScene", reached);
         Init.score_player = now;
         At("Ball").position = new Vector3(ballX, 24, 0);
-        Run(1);
+        Program.Run(1);
         Assert.Equal(step, At("PongRight").position.y - 20, 3);
     }
 }
