@@ -53,8 +53,8 @@ public class Ball : MonoBehaviour
 
         transform.Translate(Vector2.up * movey * Time.deltaTime);
         transform.Translate(Vector2.right * movex * Time.deltaTime);
-        // Faster balls apply only while the player leads; the cap of 15 from 21 applies
-        // regardless.
+        // Faster balls apply only while the player leads, else the cap is back to 12; the cap of
+        // 15 from 21 applies regardless.
         if (Init.score_player >= 15 && Init.score_player < 18 && Init.score_player > Init.score_AI)
         {
             maxballspeed = 20;
@@ -66,6 +66,10 @@ public class Ball : MonoBehaviour
         else if (Init.score_player >= 21)
         {
             maxballspeed = 15;
+        }
+        else
+        {
+            maxballspeed = 12;
         }
     }
 

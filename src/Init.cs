@@ -34,6 +34,7 @@ public class Init : MonoBehaviour
         {
             score_player = 0;
             score_AI = 0;
+            canSpawnBall = true;
             hasWon = 2;
             SceneManager.LoadScene("Winner");
         }

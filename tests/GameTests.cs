@@ -104,6 +104,10 @@ public class GameTests
     [Fact]
     public void SecondBallComesAtTwelveIsFollowedAndGoesAtFifteen()
     {
+        // A match lost before 15 leaves the next one its second ball.
+        Load("PongScene", player: 12);
+        Init.score_AI = 35;
+        Program.Run(1);
         Load("PongScene", player: 12);
         var second = At("Ball(Clone)");
         second.position = new Vector3(6, 25, 0);
@@ -173,7 +177,10 @@ public class GameTests
     [InlineData(21, 30, 15)]
     public void BallSpeedCapFollowsTheScore(int player, int ai, float cap)
     {
-        Load("PongScene", player, ai);
+        // The player leads at the load, then the AI has its score.
+        Load("PongScene", player);
+        (Init.score_player, Init.score_AI) = (player, ai);
+        Program.Run(1);
         var ball = At("Ball");
         float fastest = 0;
         for (var i = 0; i < 300; i++)
