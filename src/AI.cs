@@ -156,8 +156,8 @@ public class AI : MonoBehaviour
     /// <summary>
     /// Called by name through SendMessage from Init when the second ball spawns.
     /// </summary>
-    void ID(GameObject IDnum)
+    void ID(GameObject secondBall)
     {
-        ball2 = IDnum;
+        ball2 = secondBall;
     }
 }
