@@ -20,19 +20,19 @@ public class Ball : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float botBallY = transform.position.y;
-        float sidesBallX = transform.position.x;
+        float ballY = transform.position.y;
+        float ballX = transform.position.x;
         float rad = GetComponent<Renderer>().bounds.size.x / 2;
         // The play field spans ybase ± 7, so y from 13 to 27.
-        if ((botBallY + rad) > (ybase + 7))
+        if ((ballY + rad) > (ybase + 7))
         {
             choosedir(2);
         }
-        else if (botBallY - rad < ybase - 7)
+        else if (ballY - rad < ybase - 7)
         {
             choosedir(1);
         }
-        if (sidesBallX - rad > xbound)
+        if (ballX - rad > xbound)
         {
             Init.score_player = Init.score_player + 1;
             // Translate by the negated offset moves the ball back to (0, ybase).
@@ -42,7 +42,7 @@ public class Ball : MonoBehaviour
             movey = 0;
             choosedir(0);
         }
-        else if (sidesBallX + rad < -xbound)
+        else if (ballX + rad < -xbound)
         {
             Init.score_AI = Init.score_AI + 1;
             transform.Translate(transform.position.x * -1, (transform.position.y - ybase) * -1, 0);
